@@ -1,0 +1,58 @@
+using System;
+using System.Drawing;
+
+namespace RenleVan
+{
+	[Serializable]
+	public class AO_FB : FBObject
+	{
+		public AO_FB(System.Drawing.Point point,DrawArea drawArea)
+		{
+			ObjName = drawArea.CreateObjName();
+
+			InCount = 1;
+			OutCount = 1;
+			int FBWidth = 100;
+			// One input and one output give a height of 40 + 8 + 0 = 48.
+			int FBHeight = 40 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) - 1);
+
+			FBRect = new System.Drawing.Rectangle(point.X,point.Y,FBWidth,FBHeight);
+
+			FBType = GlobalParam.FBType.AO;
+
+			string nodeName;
+			for (int i = 1;i <= InCount;i ++)
+			{
+				nodeName = "IN" + i.ToString();
+				InNodeObject InNode = new InNodeObject(FBRect,i,nodeName);
+				InNodeList.Add(InNode);
+				InNode.ValueType = GlobalParam.ValueType.DOUBLE;
+			}
+
+			for (int i = 1;i <= OutCount;i ++)
+			{
+				nodeName = "OUT";
+				OutNodeObject OutNode = new OutNodeObject(FBRect,i,nodeName);
+				OutNodeList.Add(OutNode);
+				// The input is double but the output is digital, unlike the other analog blocks.
+				OutNode.ValueType = GlobalParam.ValueType.DIGITAL;
+			}
+		}
+		
+		public override void Draw(System.Drawing.Graphics g,DrawArea drawArea)
+		{
+			DrawBackground(InCount,OutCount,g);
+			for (int i = 0;i < InNodeList.Count;i++)
+			{
+				InNodeObject InNode = (InNodeObject)InNodeList[i];
+				InNode.FBRect = FBRect;
+				InNode.Draw(g,drawArea);
+			}
+
+			// Only the first output is drawn, which matches OutCount of 1.
+			OutNodeObject OutNode = (OutNodeObject)OutNodeList[0];
+			OutNode.FBRect = FBRect;
+			OutNode.Draw(g,drawArea);
+		}
+	}
+}

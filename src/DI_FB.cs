@@ -1,0 +1,43 @@
+using System;
+using System.Drawing;
+
+namespace RenleVan
+{
+	/// <summary>
+	/// Digital input block with no inputs and one output, OUT_D, typed DIGITAL.
+	/// </summary>
+	[ Serializable ]
+  public class DI_FB : FBObject
+	{		
+		public DI_FB(Point point,DrawArea drawArea)
+		{
+			ObjName = drawArea.CreateObjName();
+			InCount = 0 ;
+			OutCount= 1	 ;
+			int FBWidth = 100 ;
+			// One pin gives 40 + 8 + 0 = 48.
+			int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+			FBRect = new Rectangle (point.X,point.Y,FBWidth,FBHeight); 
+			FBType = GlobalParam.FBType.DI;
+
+		
+			OutNodeObject outnode = new OutNodeObject (FBRect,1,"OUT_D");
+			OutNodeList.Add(outnode);
+			outnode.ValueType=GlobalParam.ValueType.DIGITAL;
+
+
+		}
+
+		/***************************************/	
+		//Draw FB
+		public override void Draw(Graphics g,DrawArea drawArea)
+		{
+			DrawBackground(InCount,OutCount,g);					
+			//Diagram Output Node
+				OutNodeObject outNode = (OutNodeObject)OutNodeList[0];
+				outNode.FBRect = FBRect ;
+				outNode.Draw (g,drawArea);		
+		}		
+		/***************************************/		 
+	}
+}

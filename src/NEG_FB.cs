@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace RenleVan
+{
+    public class NEG_FB : FBObject
+    {
+        public NEG_FB(Point point, DrawArea drawArea)
+        {
+            ObjName = drawArea.CreateObjName();
+            // InCount is 2, so the block is sized for two pins, but only one input node is
+            // created.
+            InCount = 2;
+            OutCount = 1;
+
+            int x_ = GlobalParam.FBWidth;
+            // Sized by InCount: 40+16+8 = 64 pixels high.
+            int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
+                + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
+
+            FBRect = new Rectangle(point.X, point.Y, x_, y_);
+
+            FBType = GlobalParam.FBType.NEG;
+            InNodeObject inNode = new InNodeObject(FBRect, 1, "IN_D");
+            InNodeList.Add(inNode);
+            OutNodeObject outNode = new OutNodeObject(FBRect, 1, "OUT_D");
+            OutNodeList.Add(outNode);
+        }
+
+        //FBObject Draw. called by Draw Area.
+        public override void Draw(System.Drawing.Graphics g, DrawArea drawArea)
+        {
+            DrawBackground(InCount, OutCount, g);
+
+            for (int i = 0; i < InNodeList.Count; i++)
+            {
+                InNodeObject inNode = (InNodeObject)InNodeList[i];
+                inNode.FBRect = FBRect;
+                inNode.Draw(g, drawArea);
+            }
+
+            // Draw reads output index 0, so the constructor must add the output node.
+            OutNodeObject outNode = (OutNodeObject)OutNodeList[0];
+            outNode.FBRect = FBRect;
+            outNode.Draw(g, drawArea);
+        }
+    }
+}

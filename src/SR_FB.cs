@@ -1,0 +1,60 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+namespace RenleVan
+{
+    /// <summary>
+    /// Reset/set latch. The input order is the reverse of RS_FB: RESET is input 1 and SET is input
+    /// 2.
+    /// </summary>
+    public class SR_FB:FBObject
+    {
+        public SR_FB(Point point, DrawArea drawArea) 
+        {
+            this.ObjName = drawArea.CreateObjName();
+            this.InCount = 2;
+            this.OutCount = 1;
+            int width = 100;
+            // 64 pixels high for two input rows.
+            int height = 40 + 8 * Math.Max(this.InCount, this.OutCount) + 8 * (Math.Max(this.InCount, this.OutCount) - 1);
+
+            this.FBRect = new Rectangle(point.X, point.Y, width, height);
+            this.FBType = GlobalParam.FBType.SR;
+
+            String inName, outName;
+            InNodeObject in_Node;
+
+            //输入节点
+            inName = "RESET";//名称
+            in_Node = new InNodeObject(this.FBRect, 1, inName);//预设名
+            this.InNodeList.Add(in_Node);
+
+            inName = "SET";
+            in_Node = new InNodeObject(this.FBRect, 2, inName);
+            this.InNodeList.Add(in_Node);
+
+            //输出节点
+            outName = "OUT_D";
+            OutNodeObject out_Node = new OutNodeObject(this.FBRect, 1, outName);
+            this.OutNodeList.Add(out_Node);
+        }
+
+        public override void Draw(Graphics g,DrawArea drawArea)
+        {
+            this.DrawBackground(this.InCount,this.OutCount,g);
+            // Refreshes the block rectangle in each node before drawing, because the node
+            // positions derive from it.
+            for (int i = 0; i < this.InNodeList.Count; i++)
+            {
+                InNodeObject in_node = (InNodeObject)this.InNodeList[i];
+                in_node.FBRect = this.FBRect;
+                in_node.Draw(g,drawArea);//画出输入节点
+            }
+
+            // Assumes the single output in slot 0.
+            OutNodeObject out_node = (OutNodeObject)this.OutNodeList[0];
+            out_node.FBRect = this.FBRect;
+            out_node.Draw(g,drawArea);//画出输出节点 
+        }
+    }
+}
