@@ -114,6 +114,17 @@ namespace RenleVan
         /// </summary>
         private float m_Scalef;
 
+        public DrawArea()
+        {
+            InitializeComponent();
+            Initial();
+            M_Scalef = 1;
+            AllowDrop = true;
+            ClipWidth = 5000;
+            ClipHeight = 5000;
+            GridSize = new Size(8, 8);
+        }
+
         #endregion
         #region dispose()
         protected override void Dispose( bool disposing )
@@ -291,6 +302,23 @@ namespace RenleVan
             else
                 return 0;
         }//end of ToolType()
+
+        /// <summary>
+        /// ScalePoint: maps a point in control pixels to drawing coordinates, the inverse of the
+        /// page scale that DrawArea_Paint sets.
+        /// </summary>
+        /// <param name="p"></param>
+        /// <returns></returns>
+        public Point[] ScalePoint(Point p)
+        {
+            Point[] points = new Point[]{p};
+            Graphics g = this.CreateGraphics();
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.PageScale = M_Scalef;
+            g.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.Page,System.Drawing.Drawing2D.CoordinateSpace.Device,points);
+            g.Dispose();
+            return points;
+        }//end of ScalePoint()
 
         #endregion
 
@@ -786,7 +814,7 @@ namespace RenleVan
             tools = new Tool[2];
             ActivedFBType = GlobalParam.FBType.POINTER;
             tools[0] = new ToolPointer();
-            tools[1] = new ToolShape(this);
+            tools[1] = new ToolShape();
 
             runMode = GlobalParam.RunMode.EDIT;
         }//end of Initial()

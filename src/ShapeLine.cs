@@ -13,6 +13,15 @@ namespace RenleVan
         private Point startPoint = new Point(0, 0);//起点
         private Point endPoint = new Point(0, 0);//终点
 
+        public ShapeLine(int x1, int y1, int x2, int y2)
+        {
+            this.ObjectType = GlobalParam.ObjectType.ShapeLine;
+            GenerateID(GlobalParam.ObjectType.ShapeLine);
+            this.startPoint = new Point(x1, y1);
+            this.endPoint = new Point(x2, y2);
+            Initialize();
+        }
+
         public Point StartPoint
         {
             set { this.startPoint = value; }

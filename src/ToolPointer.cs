@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Windows;
-using GDIDrawingIncluded.Graphic_Table;
 
 namespace RenleVan
 {
@@ -329,7 +328,7 @@ namespace RenleVan
       protected bool PointInNode(DrawArea drawArea, Point point)
       {
          DrawObject dobj = drawArea.ObjList.GetSelectedObject(point);
-         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FB && dobj.ObjectType == GlobalParam.ObjectType.FB)
+         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock)
          {
             FBObject fb = (FBObject)drawArea.ObjList.GetSelectedObject(point);
             if (fb != null)
@@ -359,7 +358,7 @@ namespace RenleVan
       protected void GetStartNode(DrawArea drawArea, Point point)
       {
          DrawObject dobj = drawArea.ObjList.GetSelectedObject(point);
-         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FB)
+         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock)
          {
             FBObject fb = (FBObject)drawArea.ObjList.GetSelectedObject(point);
             if (fb != null)
@@ -404,7 +403,7 @@ namespace RenleVan
       protected void GetEndNode(DrawArea drawArea, Point point)
       {
          DrawObject dobj = drawArea.ObjList.GetSelectedObject(point);
-         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FB)
+         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock)
          {
             FBObject fb = (FBObject)drawArea.ObjList.GetSelectedObject(point);
             if (fb != null)

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 
 using System.Drawing;
-using GDIDrawingIncluded.Graphic_Table;
 
 using System.Windows;
-using RichTextBoxUseSample.Text_Box;
 
 namespace RenleVan
 {
