@@ -97,8 +97,7 @@ namespace RenleVan
 			// top and 15 px left of the block.
 			if(attachFromFB!=attachToFB)
 			{
-				// If the two pins share the same X, neither branch runs, the mids stay 0 and both
-				// flags stay false.
+				// Pins that share the same X are routed backward, as ActiveLine does.
 				if(startPoint.X<endPoint.X)
 				{
 					// This value is provisional; the first Draw replaces it with the pin midpoint
@@ -108,7 +107,7 @@ namespace RenleVan
 					flagB=false;
 
 				}
-				if(startPoint.X>endPoint.X)
+				if(startPoint.X>=endPoint.X)
 				{
 					// Backward link: 15 px right of the source block, then halfway between the
 					// source bottom and the target top, then 15 px left of the target.

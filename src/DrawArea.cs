@@ -408,9 +408,8 @@ namespace RenleVan
         private void DrawArea_DoubleClick(object sender, System.EventArgs e)
         {
             int count = objList.SelectionCount;
-            // The loop walks backwards because UnselectAll inside it changes the selection; once
-            // it runs, SelectionCount shrinks, so at most the first text shape found opens the
-            // editor.
+            // The loop walks backwards and stops at the first text shape found, since the
+            // UnselectAll that opens its editor empties the selection.
             for(int i=count-1;i>=0;i--)
             {
                 DrawObject f = objList.GetSelectedObject(i);
@@ -424,6 +423,7 @@ namespace RenleVan
                     m_RichTxtBox.Location = new Point(text.FBRect.X,text.FBRect.Y);
                     m_RichTxtBox.Text = text.CurText;
                     this.Controls.Add(m_RichTxtBox);
+                    break;
                 }
             }
         }
@@ -434,10 +434,10 @@ namespace RenleVan
             if(this.RunMode == GlobalParam.RunMode.EDIT)
             {
                 Point p = new Point(e.X,e.Y);
-                // The drop point is scaled first and then converted from screen to client
-                // coordinates; this replaces the unscaled point set just above.
-                p = ScalePoint(new Point(e.X,e.Y))[0]; 
+                // The drop point is converted from screen to client coordinates first and then
+                // scaled to drawing coordinates.
                 p = this.PointToClient(p);
+                p = ScalePoint(p)[0];
                 // Each case clears the selection, adds the new block, gives it the next global
                 // execute order, and leaves only it selected.
                 switch(activedFBType)
@@ -562,11 +562,6 @@ namespace RenleVan
                         this.objList.AddObject(di_FB);
                         GlobalParam.order++;
                         di_FB.ExecuteOrder = GlobalParam.order;
-                        // The counter is incremented twice here, so a DI block uses up two order
-                        // numbers and keeps the second one.
-                        GlobalParam.order++;
-                        di_FB.ExecuteOrder = GlobalParam.order;
-
                         di_FB.Selected = true;
                         break;
 
@@ -701,8 +696,7 @@ namespace RenleVan
 
         private void DrawArea_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            // Ctrl+A selects everything in either run mode. In edit mode the A key also falls
-            // through to the move switch below, so it nudges the selection left as well.
+            // Ctrl+A selects everything in either run mode.
             if(e.Control && e.KeyCode == Keys.A)
             {
                 this.objList.SelectAll();
@@ -718,6 +712,7 @@ namespace RenleVan
 
                 if(e.Control && e.KeyCode == Keys.V)
                 {
+                    this.ObjList.Clone(this);
                     this.Refresh();
                 }
 
@@ -727,9 +722,8 @@ namespace RenleVan
                     this.Refresh();
                 }
 
-                // W/A/S/D nudge the selection by one unit. The check is on the key code alone, so
-                // Ctrl+A, Ctrl+C and Ctrl+V with A reach it too.
-                switch(e.KeyCode)
+                // W/A/S/D nudge the selection by one unit; with a modifier held they don't.
+                switch(e.KeyData)
                 {//move selection by keyboard
                     case Keys.S:
                         MoveDown();
@@ -825,14 +819,16 @@ namespace RenleVan
         /// <returns></returns>
         public string CreateObjName()
         {
-            // One pass counts upward through the list. Suppose OR2 appears before OR1 in the list:
-            // OR2 is passed over while n is 1, then OR1 raises n to 2, so the name returned is OR2
-            // again.
+            // The list is searched again from the start after each name found in use, so the
+            // lowest free number is returned whatever the list order.
             int n = 1;
             for(int i=0;i<=this.ObjList.Count()-1;i++)
             {
                 if(this.ObjList[i].ObjName == ActivedFBType.ToString()+n.ToString())
+                {
                     n++;
+                    i = -1;
+                }
             }
             // The name prefix comes from ActivedFBType, so that must already be set to the dropped
             // type when a block constructor calls this.

@@ -345,11 +345,11 @@ namespace RenleVan
             ArrayList newArray = new ArrayList();
             newArray.Clear();
 
-            // Copies are appended selected and originals deselected, so the selected index i keeps
-            // pointing at the next original.
+            // Copies are appended selected and originals deselected, so the next original is
+            // always the first selected object.
             for (int i = 0; i < amount; i++)
             {
-                DrawObject o = this.GetSelectedObject(i);
+                DrawObject o = this.GetSelectedObject(0);
                 // Each copy is offset 10 pixels right and down from its source.
                 point = new Point(o.FBRect.X + 10, o.FBRect.Y + 10);
                 o.Selected = false;
@@ -359,6 +359,8 @@ namespace RenleVan
                     case "AND_FB":
                         drawArea.ActivedFBType = GlobalParam.FBType.AND;
                         AND_FB a = new AND_FB(point, drawArea);
+                        GlobalParam.order++;
+                        a.ExecuteOrder = GlobalParam.order;
                         a.Selected = true;
                         objList.Add(a);
                         break;
