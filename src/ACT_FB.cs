@@ -3,6 +3,7 @@ using System.Drawing;
 
 namespace RenleVan
 {
+	[Serializable]
 	public class ACT_FB : FBObject
 	{
 		public ACT_FB(System.Drawing.Point point,DrawArea drawArea)

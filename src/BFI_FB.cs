@@ -6,6 +6,7 @@ namespace RenleVan
 	/// <summary>
 	/// Bit fan-in block with sixteen digital inputs, IN_D1 to IN_D16, and three named outputs.
 	/// </summary>
+	[Serializable]
 	public class BFI_FB : FBObject 
 	{
 		public BFI_FB(Point point,DrawArea drawArea)

@@ -6,6 +6,7 @@ namespace RenleVan
 	/// <summary>
 	/// Bit fan-out block with one input, IN_D1, and sixteen outputs, OUT_D1 to OUT_D16.
 	/// </summary>
+	[Serializable]
 	public class BFO_FB:FBObject
 	{
 	

@@ -7,6 +7,7 @@ namespace RenleVan
 	/// Comparison block with two inputs. Its outputs are GT, EQ and LT at node numbers 1, 2 and 3,
 	/// in that order.
 	/// </summary>
+	[Serializable]
 	public class CMP_FB : FBObject 
 	{
 		public CMP_FB(Point point,DrawArea drawArea)

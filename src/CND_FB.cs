@@ -3,6 +3,7 @@ using System.Drawing;
 
 namespace RenleVan
 {
+	[Serializable]
 	public class CND_FB : FBObject 
 	{
 		public CND_FB(Point point,DrawArea drawArea)

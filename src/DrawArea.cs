@@ -144,6 +144,7 @@ namespace RenleVan
             // 
             // m_RichTxtBox
             // 
+            this.m_RichTxtBox.Font = new System.Drawing.Font("Arial", 12F);
             this.m_RichTxtBox.Location = new System.Drawing.Point(0, 0);
             this.m_RichTxtBox.Name = "m_RichTxtBox";
             this.m_RichTxtBox.TabIndex = 0;
@@ -749,12 +750,11 @@ namespace RenleVan
         public void AddRichTextBoxToDrawArea(Rectangle rect)
         {
             m_RichTxtBox.Clear();
-            m_RichTxtBox.Focus();
-            // A new Font is assigned every time the editor is opened for a new text shape.
-            m_RichTxtBox.Font = new Font("Arial",12);
             m_RichTxtBox.Location = new Point(rect.X,rect.Y);
             m_RichTxtBox.Size = new Size(rect.Width,rect.Height);
             this.Controls.Add(this.m_RichTxtBox);
+            // The editor takes the focus once it is on the canvas, so typed keys go into it.
+            m_RichTxtBox.Focus();
         }//end of AddRichTextBoxToDrawArea()
 
         public void RemoveRichTextBoxFromDrawArea()

@@ -4,18 +4,18 @@ using System.Drawing;
 
 namespace RenleVan
 {
+    [Serializable]
     public class NEG_FB : FBObject
     {
         public NEG_FB(Point point, DrawArea drawArea)
         {
             ObjName = drawArea.CreateObjName();
-            // InCount is 2, so the block is sized for two pins, but only one input node is
-            // created.
-            InCount = 2;
+            // One input node, so the block is sized for one pin.
+            InCount = 1;
             OutCount = 1;
 
             int x_ = GlobalParam.FBWidth;
-            // Sized by InCount: 40+16+8 = 64 pixels high.
+            // Sized by InCount: 40+8+0 = 48 pixels high.
             int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
                 + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
 

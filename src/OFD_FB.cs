@@ -4,6 +4,7 @@ using System.Drawing;
 
 namespace RenleVan
 {
+    [Serializable]
     public class OFD_FB : FBObject
     {
         public OFD_FB(Point point, DrawArea drawArea)

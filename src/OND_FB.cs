@@ -4,6 +4,7 @@ using System.Drawing;
 
 namespace RenleVan
 {
+    [Serializable]
     public class OND_FB : FBObject
     {
         public OND_FB(Point point, DrawArea drawArea)

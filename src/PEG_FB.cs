@@ -7,6 +7,7 @@ namespace RenleVan
     /// Block with two inputs and one output, but only IN_D is created. InCount still sizes the
     /// block for two rows.
     /// </summary>
+    [Serializable]
     public class PEG_FB : FBObject
     {
         public PEG_FB(Point point, DrawArea drawArea)

@@ -7,6 +7,7 @@ namespace RenleVan
     /// <summary>
     /// Set/reset latch block. SET is input 1 (upper) and RESET is input 2.
     /// </summary>
+    [Serializable]
     public class RS_FB:FBObject
     {
         public RS_FB(Point point, DrawArea drawArea) 

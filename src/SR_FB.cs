@@ -7,6 +7,7 @@ namespace RenleVan
     /// Reset/set latch. The input order is the reverse of RS_FB: RESET is input 1 and SET is input
     /// 2.
     /// </summary>
+    [Serializable]
     public class SR_FB:FBObject
     {
         public SR_FB(Point point, DrawArea drawArea) 

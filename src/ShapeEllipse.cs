@@ -8,6 +8,7 @@ namespace RenleVan
     /// Ellipse that reuses the rectangle's handles and hit test. Its hit test is the band along the
     /// bounding box, not the curve.
     /// </summary>
+    [System.Serializable]
     public class ShapeEllipse : ShapeRectangle
     {
         /// <summary>

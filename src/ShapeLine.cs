@@ -8,6 +8,7 @@ namespace RenleVan
     /// <summary>
     /// Straight line between two points. Handle 1 is the start and handle 2 is the end.
     /// </summary>
+    [Serializable]
     public class ShapeLine : DrawObject
     {
         private Point startPoint = new Point(0, 0);//起点

@@ -8,6 +8,7 @@ namespace RenleVan
     /// <summary>
     /// Free rectangle outline. Handles are numbered 1 to 8, clockwise from the top-left corner.
     /// </summary>
+    [Serializable]
     public class ShapeRectangle : DrawObject
     {
         /// <summary>

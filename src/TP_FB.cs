@@ -6,6 +6,7 @@ namespace RenleVan
    /// <summary>
    /// Pulse-timer block with inputs IN_D and TIME and output OUT_D.
    /// </summary>
+   [Serializable]
    public class TP_FB : FBObject
    {
       public TP_FB(Point point, DrawArea drawArea)

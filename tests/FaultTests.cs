@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using RenleVan;
 using Xunit;
@@ -20,6 +22,36 @@ namespace RenleVan.Tests
             Assert.Equal(1, area.Block("DI1").ExecuteOrder);
             Assert.Equal(2, area.Block("AND1").ExecuteOrder);
             Assert.Equal(2, GlobalParam.order);
+        }
+
+        [Fact]
+        public void NegBlockIsSizedForItsOneInput()
+        {
+            TestArea area = new TestArea();
+            area.Drop(GlobalParam.FBType.NEG, 100, 100);
+
+            Assert.Equal(48, area.Block("NEG1").FBRect.Height);
+        }
+
+        [Fact]
+        public void DiagramOfEveryBlockAndShapeSerializes()
+        {
+            TestArea area = new TestArea();
+            for (GlobalParam.FBType type = GlobalParam.FBType.ACT; type < GlobalParam.FBType.SHAPE_RECTANGLE; type++)
+                area.Drop(type, 100, 100);
+            foreach (GlobalParam.FBType type in new GlobalParam.FBType[] { GlobalParam.FBType.SHAPE_RECTANGLE, GlobalParam.FBType.SHAPE_ELLIPSE, GlobalParam.FBType.SHAPE_LINE })
+            {
+                area.ActivedFBType = type;
+                area.Drag(300, 300, 400, 350);
+            }
+            Assert.Equal(30, area.ObjList.Count());
+
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, area.ObjList);
+                stream.Position = 0;
+                Assert.Equal(30, ((ObjList)new BinaryFormatter().Deserialize(stream)).Count());
+            }
         }
 
         [Fact]
@@ -52,6 +84,21 @@ namespace RenleVan.Tests
             area.DoubleClickAt(150, 270);
             Assert.Single(area.Controls);
             Assert.Equal("note", area.Controls[0].Text);
+        }
+
+        [Fact]
+        public void NewNoteEditorTakesTheFocus()
+        {
+            using (Form form = new Form())
+            {
+                TestArea area = new TestArea();
+                form.Controls.Add(area);
+                form.Show();
+                area.ActivedFBType = GlobalParam.FBType.SHAPE_TEXT;
+                area.Drag(100, 100, 250, 150);
+
+                Assert.True(area.Controls[0].Focused);
+            }
         }
 
         [Fact]
