@@ -34,6 +34,9 @@ namespace RenleVan
 			private string objName;
 			private GlobalParam.ObjectType objectType;
             private uint id;
+            // One generator, seeded once, serves every ID, so calls within one clock tick don't
+            // share a seed.
+            private static Random idRandom = new Random();
 
 			// Whether this object is currently selected.
 			public bool Selected
@@ -157,12 +160,9 @@ namespace RenleVan
 
 			public void GenerateID(GlobalParam.ObjectType type)
 			{
-				// The seed comes from the clock ticks, so two calls within the same tick get the
-				// same random part.
-				Random rn = new Random((int)(DateTime.Now.Ticks));
 				// Next returns 10000 to 99999, always five digits, so the random part never spills
 				// into the prefix digits.
-				int tmpID = rn.Next(10000,100000);
+				int tmpID = idRandom.Next(10000,100000);
 				int flag;
 				switch(type)
 				{

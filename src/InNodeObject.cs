@@ -258,8 +258,8 @@ namespace RenleVan
         }
 
         /// <summary>
-        /// Loads CurStar.cur from the application folder on every call while the point is over the
-        /// pin, and keeps the last one loaded in the cursor field.
+        /// Loads CurStar.cur from the application folder on the first call while the point is over
+        /// the pin, and keeps it in the cursor field for later calls.
         /// </summary>
         public System.Windows.Forms.Cursor GetCursor(Point point)
         {
@@ -267,7 +267,9 @@ namespace RenleVan
             {
                 string curentPath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                 curentPath += "CurStar.cur";
-                return cursor = new System.Windows.Forms.Cursor(curentPath);
+                if (cursor == null)
+                    cursor = new System.Windows.Forms.Cursor(curentPath);
+                return cursor;
             }
             else
                 return Cursors.Default;

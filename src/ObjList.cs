@@ -303,8 +303,8 @@ namespace RenleVan
 
         /// <summary>
         /// Steps in order: queue connections of selected blocks and remove other selected objects,
-        /// then remove queued connections, then remove the blocks. The final result comes only from
-        /// DeleteFB.
+        /// then remove queued connections, then remove the blocks. The result is true when anything
+        /// selected was removed.
         /// </summary>
         public bool DeleteSelection()
         {
@@ -332,7 +332,7 @@ namespace RenleVan
                 }
             }
             DeleteConnection();
-            result = DeleteFB();
+            result = DeleteFB() || result;
             return result;
         }
 

@@ -25,6 +25,9 @@ namespace RenleVan
       private int toNode;
       private Connection moveConnection;
       private int moveLineIndex;
+      // The port and wiring cursors, each loaded from its file on first use.
+      private Cursor starCursor;
+      private Cursor penCursor;
 
       /// <summary>
       /// Every handler first maps the screen position through ScalePoint, so all stored points are
@@ -171,18 +174,21 @@ namespace RenleVan
                if (dobj.ObjectType == GlobalParam.ObjectType.Connection)
                {
                   Connection connection = (Connection)drawArea.ObjList[i];
-                  if (connection.Selected)
+                  // Away from the wire's segments the cursor found so far is kept.
+                  if (connection.Selected && this.GetMoveLineCursor(drawArea, tempPoint) != Cursors.Default)
                      newCursor = this.GetMoveLineCursor(drawArea, tempPoint);
                }
             }
             //若游标停在node上面
             if (PointInNode(drawArea, tempPoint))
             {
-               // The port cursor file is loaded from the application folder on every mouse move; a
-               // missing file makes the Cursor constructor throw.
+               // The port cursor file is loaded from the application folder on the first such move
+               // and kept; a missing file makes the Cursor constructor throw.
                string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                filePath += "CurStar.cur";
-               newCursor = new Cursor(filePath);
+               if (starCursor == null)
+                  starCursor = new Cursor(filePath);
+               newCursor = starCursor;
             }
             if (newCursor == null)
                newCursor = Cursors.Default;
@@ -232,13 +238,17 @@ namespace RenleVan
                {
                   string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                   filePath += "CurStar.cur";
-                  drawArea.Cursor = new Cursor(filePath);
+                  if (starCursor == null)
+                     starCursor = new Cursor(filePath);
+                  drawArea.Cursor = starCursor;
                }
                else
                {
                   string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                   filePath += "CurPen.cur";
-                  drawArea.Cursor = new Cursor(filePath);
+                  if (penCursor == null)
+                     penCursor = new Cursor(filePath);
+                  drawArea.Cursor = penCursor;
                }
                drawArea.ConnectEndPoint = new Point(tempPoint.X, tempPoint.Y);
                drawArea.Refresh();
