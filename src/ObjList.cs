@@ -342,8 +342,6 @@ namespace RenleVan
             int amount = this.SelectionCount;
             Point point;//new point 
             string type;
-            ArrayList newArray = new ArrayList();
-            newArray.Clear();
 
             // Copies are appended selected and originals deselected, so the next original is
             // always the first selected object.

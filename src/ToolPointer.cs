@@ -35,8 +35,7 @@ namespace RenleVan
       /// </summary>
       public override void OnMouseDown(DrawArea drawArea,MouseEventArgs e)
       {
-         Point tempPoint = new Point(e.X, e.Y);
-         tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+         Point tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
          selectMode = SelectionMode.None;
 
@@ -149,8 +148,7 @@ namespace RenleVan
 
       public override void OnMouseMove(DrawArea drawArea,MouseEventArgs e)
       {
-         Point tempPoint = new Point(e.X,e.Y);
-         tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+         Point tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
          // With no button held, only the cursor shape is updated; later checks override earlier
          // ones, so a port beats a wire segment, which beats a resize handle.
@@ -270,8 +268,7 @@ namespace RenleVan
 
       public override void OnMouseUp(DrawArea drawArea, MouseEventArgs e)
       {
-         Point tempPoint = new Point(e.X, e.Y);
-         tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+         Point tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
          //the mouse button was released -> end moving or resizing
          if (selectMode == SelectionMode.Link)

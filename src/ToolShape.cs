@@ -27,8 +27,7 @@ namespace RenleVan
 
         public override void OnMouseDown(DrawArea drawArea, MouseEventArgs e)
         {
-            Point tempPoint = new Point(e.X, e.Y);
-            tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             drawArea.Cursor = Cursors.Cross;
 
@@ -70,8 +69,7 @@ namespace RenleVan
 
         public override void OnMouseMove(DrawArea drawArea, MouseEventArgs e)
         {
-            Point tempPoint = new Point(e.X, e.Y);
-            tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
+            Point tempPoint = drawArea.ScalePoint(new Point(e.X, e.Y))[0];
 
             drawArea.Cursor = Cursors.Cross;
 
