@@ -261,10 +261,10 @@ namespace RenleVan
 			// NumericUpDown throws if a value is outside its Minimum and Maximum. The grid boxes
 			// accept 0 to 20 and the area boxes accept 500 to 10000, so a DrawArea outside these
 			// ranges makes Load throw.
-			GridHeightBox.Value=(decimal)drawArea.GridSize.Height;
-			gridWidthBox.Value=(decimal)drawArea.GridSize.Width;
-			AreaHeightUPDNBox.Value=(decimal)drawArea.ClipHeight;
-			AreaWidthUPDNBox.Value=(decimal)drawArea.ClipWidth; 
+			GridHeightBox.Value=drawArea.GridSize.Height;
+			gridWidthBox.Value=drawArea.GridSize.Width;
+			AreaHeightUPDNBox.Value=drawArea.ClipHeight;
+			AreaWidthUPDNBox.Value=drawArea.ClipWidth; 
 		}
 
 		//按下OK Button

@@ -116,7 +116,7 @@ namespace RenleVan
 
 			int x = FBRect.Left + FBRect.Width / 2;
 			Rectangle execRect = new Rectangle(
-				x - (int)(stockFont.Height * 8 / 2),
+				x - stockFont.Height * 8 / 2,
 				FBRect.Bottom - stockFont.Height - 1,
                 stockFont.Height * 8,
 				stockFont.Height);
@@ -135,8 +135,8 @@ namespace RenleVan
 		}
 		public override System.Drawing.Point GetHandle(int handleNumber)
 		{
-			int x = (int)FBRect.X;
-			int y = (int)FBRect.Y;
+			int x = FBRect.X;
+			int y = FBRect.Y;
 
 			switch (handleNumber){
 				case 1:
@@ -211,10 +211,10 @@ namespace RenleVan
 		}
 		public override void MoveHandleTo(System.Drawing.Point point,int handleNumber)
 		{
-			int left = (int)FBRect.Left;
-			int top = (int)FBRect.Top;
-			int right = (int)FBRect.Right;
-			int bottom = (int)FBRect.Bottom;
+			int left = FBRect.Left;
+			int top = FBRect.Top;
+			int right = FBRect.Right;
+			int bottom = FBRect.Bottom;
 
 			switch (handleNumber)
 			{
@@ -242,7 +242,7 @@ namespace RenleVan
 		{
 			int x = FBRect.Left + FBRect.Width / 2;
 			return new Rectangle(
-				x - (int)(fontHeight * CharNo / 2),
+				x - fontHeight * CharNo / 2,
 				FBRect.Top + 3,
 				fontHeight * CharNo,
 				fontHeight);
@@ -251,7 +251,7 @@ namespace RenleVan
 		{
 			int x = FBRect.Left + FBRect.Width / 2;
 			return new Rectangle(
-				x - (int)(fontHeight * CharNo / 2),
+				x - fontHeight * CharNo / 2,
 				FBRect.Top - fontHeight,
 				fontHeight * CharNo,
 				fontHeight);

@@ -266,13 +266,13 @@ namespace RenleVan
         }
 
         /// <summary>
-        /// The box is fontHeight * CharNo wide and ends one pixel before the node. With fontHeight
-        /// 9 and CharNo 8 it is 72 pixels wide, starting 72 pixels left of the node.
+        /// The box is fontHeight * CharNo wide and ends at the node's left edge. With fontHeight 9
+        /// and CharNo 8 it is 72 pixels wide, starting 72 pixels left of the node.
         /// </summary>
         private Rectangle FontRect(int fontHeight, int CharNo)
         {
             //画输出点的文本
-            return new Rectangle((this.GetPoint().X - (fontHeight) * CharNo - 1 + 1), this.GetPoint().Y, fontHeight * CharNo, fontHeight);
+            return new Rectangle(this.GetPoint().X - fontHeight * CharNo, this.GetPoint().Y, fontHeight * CharNo, fontHeight);
         }
 
         /// <summary>

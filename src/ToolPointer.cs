@@ -335,7 +335,7 @@ namespace RenleVan
       protected bool PointInNode(DrawArea drawArea, Point point)
       {
          DrawObject dobj = drawArea.ObjList.GetSelectedObject(point);
-         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock)
+         if (dobj != null && dobj.ObjectType == GlobalParam.ObjectType.FunctionBlock)
          {
             FBObject fb = (FBObject)drawArea.ObjList.GetSelectedObject(point);
             if (fb != null)
