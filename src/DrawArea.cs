@@ -52,7 +52,7 @@ namespace RenleVan
         /// <summary>
         /// order list 
         /// </summary>
-        private ArrayList tempList;
+        private ArrayList orderList;
 
         /// <summary>
         /// drawLine
@@ -181,8 +181,8 @@ namespace RenleVan
 
         public ArrayList OrderList
         {
-            get{return this.tempList;}
-            set{this.tempList = value;}
+            get{return this.orderList;}
+            set{this.orderList = value;}
         }
 
         public ObjList ObjList
@@ -797,7 +797,7 @@ namespace RenleVan
         {
             this.ObjList = new ObjList();
 
-            this.tempList = new ArrayList();
+            this.orderList = new ArrayList();
 
             // Double buffering together with all painting in WM_PAINT stops flicker during the
             // frequent Refresh calls on mouse move and key press.

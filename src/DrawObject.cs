@@ -163,22 +163,22 @@ namespace RenleVan
 				// Next returns 10000 to 99999, always five digits, so the random part never spills
 				// into the prefix digits.
 				int tmpID = idRandom.Next(10000,100000);
-				int flag;
+				int prefix;
 				switch(type)
 				{
 					case GlobalParam.ObjectType.FunctionBlock:
-						flag = 211;
+						prefix = 211;
 						break;
 					case GlobalParam.ObjectType.Connection:
-						flag = 212;
+						prefix = 212;
 						break;
 					default :
-						flag = 244;
+						prefix = 244;
 						break;
 				}
 				// The prefix sits above the five random digits, e.g. 211 and 12345 give 21112345,
 				// which fits easily in an int.
-				int intID = flag * 100000 + tmpID;
+				int intID = prefix * 100000 + tmpID;
 				id = (uint)intID;
 			}
         

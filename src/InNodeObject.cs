@@ -122,7 +122,7 @@ namespace RenleVan
             g.FillRectangle(background, NodeRect());
 
             //Draw the triangle
-            Point dwdPoint = new Point(GetPoint().X + GlobalParam.nodeWidth,
+            Point rightPoint = new Point(GetPoint().X + GlobalParam.nodeWidth,
                 GetPoint().Y);
             Point downPoint = new Point(GetPoint().X + GlobalParam.nodeWidth,
                 GetPoint().Y + GlobalParam.nodeHeight);
@@ -134,20 +134,20 @@ namespace RenleVan
             if (Linked)
             {
                 normalLine.Color = Color.FromArgb(50, 50, 50);
-                g.DrawLine(normalLine, GetPoint(), dwdPoint);
+                g.DrawLine(normalLine, GetPoint(), rightPoint);
                 g.DrawLine(normalLine, GetPoint(), lftPoint);
                 normalLine.Color = Color.White;
-                g.DrawLine(normalLine, dwdPoint, downPoint);
+                g.DrawLine(normalLine, rightPoint, downPoint);
                 g.DrawLine(normalLine, downPoint, lftPoint);
                 DrawTriangle(g);
             }
             else
             {
                 normalLine.Color = Color.White;
-                g.DrawLine(normalLine, GetPoint(), dwdPoint);
+                g.DrawLine(normalLine, GetPoint(), rightPoint);
                 g.DrawLine(normalLine, GetPoint(), lftPoint);
                 normalLine.Color = Color.FromArgb(50, 50, 50);
-                g.DrawLine(normalLine, dwdPoint, downPoint);
+                g.DrawLine(normalLine, rightPoint, downPoint);
                 g.DrawLine(normalLine, downPoint, lftPoint);
             }
 

@@ -20,12 +20,12 @@ namespace RenleVan
             InCount = 2;
             OutCount = 1;
 
-            int x_ = GlobalParam.FBWidth;
+            int width = GlobalParam.FBWidth;
             // Height is 40 plus 8 per pin plus 8 per gap; with 2 inputs that is 40+16+8 = 64.
-            int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
+            int height = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
                 + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
 
-            FBRect = new Rectangle(point.X, point.Y, x_, y_);
+            FBRect = new Rectangle(point.X, point.Y, width, height);
 
             //FBType
             FBType = GlobalParam.FBType.MUL;

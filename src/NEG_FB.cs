@@ -14,12 +14,12 @@ namespace RenleVan
             InCount = 1;
             OutCount = 1;
 
-            int x_ = GlobalParam.FBWidth;
+            int width = GlobalParam.FBWidth;
             // Sized by InCount: 40+8+0 = 48 pixels high.
-            int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
+            int height = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
                 + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
 
-            FBRect = new Rectangle(point.X, point.Y, x_, y_);
+            FBRect = new Rectangle(point.X, point.Y, width, height);
 
             FBType = GlobalParam.FBType.NEG;
             InNodeObject inNode = new InNodeObject(FBRect, 1, "IN_D");

@@ -14,11 +14,11 @@ namespace RenleVan
             InCount = 2;
             OutCount = 1;
 
-            int x_ = GlobalParam.FBWidth;
-            int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
+            int width = GlobalParam.FBWidth;
+            int height = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
                 + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
 
-            FBRect = new Rectangle(point.X, point.Y, x_, y_);
+            FBRect = new Rectangle(point.X, point.Y, width, height);
 
             // Shares its layout with OFD_FB; only the block type differs.
             FBType = GlobalParam.FBType.OND;

@@ -18,12 +18,12 @@ namespace RenleVan
             InCount = 2;
             OutCount = 1;
 
-            int x_ = GlobalParam.FBWidth;
+            int width = GlobalParam.FBWidth;
             // Two inputs give height 40+16+8 = 64.
-            int y_ = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
+            int height = 40 + GlobalParam.nodeHeight * System.Math.Max(InCount, OutCount)
                 + GlobalParam.nodeHeight * (System.Math.Max(InCount, OutCount) - 1);
 
-            FBRect = new Rectangle(point.X, point.Y, x_, y_);
+            FBRect = new Rectangle(point.X, point.Y, width, height);
 
             FBType = GlobalParam.FBType.OR;
 

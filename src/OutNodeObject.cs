@@ -235,23 +235,23 @@ namespace RenleVan
             // sets "0" but the CurrentValue setter accepts null.
             if (this.currentValue.Length > 0)
             {
-                System.Drawing.Font fzpxlsj = new System.Drawing.Font("Bold", 8);//FB块内的事件名称字体
-                SolidBrush myBrush0 = new SolidBrush(Color.Blue);     // Make a solid blue brush.
-                StringFormat stringFormat0 = new StringFormat();           // Create a StringFormat object
-                stringFormat0.Alignment = StringAlignment.Near;
+                System.Drawing.Font valueFont = new System.Drawing.Font("Bold", 8);//FB块内的事件名称字体
+                SolidBrush valueBrush = new SolidBrush(Color.Blue);     // Make a solid blue brush.
+                StringFormat valueFormat = new StringFormat();           // Create a StringFormat object
+                valueFormat.Alignment = StringAlignment.Near;
                 //为了输出字符不报错
                 try
                 {
                     // The value is drawn just outside the block's right edge. The width allows 8
                     // pixels per character, so "12.5" gets a 32 by 16 box that starts 6 pixels
                     // above the node.
-                    Rectangle rect0 = new Rectangle(this.FBRect.Right + 1, this.GetPoint().Y - 6, (8) * this.currentValue.Length, (8) + 8);
-                    g.DrawString(this.currentValue, fzpxlsj, myBrush0, rect0, stringFormat0);
+                    Rectangle valueRect = new Rectangle(this.FBRect.Right + 1, this.GetPoint().Y - 6, (8) * this.currentValue.Length, (8) + 8);
+                    g.DrawString(this.currentValue, valueFont, valueBrush, valueRect, valueFormat);
                 }
                 catch
                 {
                 }
-                fzpxlsj.Dispose(); myBrush0.Dispose(); stringFormat0.Dispose();
+                valueFont.Dispose(); valueBrush.Dispose(); valueFormat.Dispose();
             }
         }
 

@@ -28,8 +28,8 @@ namespace RenleVan
          InNodeObject node2 = new InNodeObject(FBRect, 2, "TIME");
          InNodeList.Add(node2);
 
-         OutNodeObject out0 = new OutNodeObject(FBRect, 1, "OUT_D");
-         OutNodeList.Add(out0);
+         OutNodeObject outNode = new OutNodeObject(FBRect, 1, "OUT_D");
+         OutNodeList.Add(outNode);
       }
 
       public override void Draw(Graphics g, DrawArea drawArea)
