@@ -13,8 +13,8 @@ namespace RenleVan
 			// One input and no outputs, so the height is 40 + 8 + 0 = 48.
 			InCount = 1;   // access_num
 			OutCount = 0;
-			int FBWidth = 100;
-			int FBHeight = 40 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) - 1);
+			int FBWidth = GlobalParam.FBWidth;
+			int FBHeight = 40 + GlobalParam.nodeHeight * Math.Max(InCount,OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount,OutCount) - 1);
 
 			FBRect = new Rectangle(point.X,point.Y,FBWidth,FBHeight);
 

@@ -13,8 +13,8 @@ namespace RenleVan
 			// No inputs and one output give a height of 40 + 8 + 0 = 48.
 			InCount = 0;
 			OutCount = 1;
-			int FBWidth = 100;
-			int FBHeight = 40 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) - 1);
+			int FBWidth = GlobalParam.FBWidth;
+			int FBHeight = 40 + GlobalParam.nodeHeight * Math.Max(InCount,OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount,OutCount) - 1);
 
 			FBRect = new System.Drawing.Rectangle(point.X,point.Y,FBWidth,FBHeight);
 

@@ -11,9 +11,9 @@ namespace RenleVan
 			ObjName = drawArea.CreateObjName();
 			InCount = 2;
 			OutCount = 1;
-			int FBWidth = 100;
+			int FBWidth = GlobalParam.FBWidth;
 			// With two inputs the height is 40 + 16 + 8 = 64.
-			int FBHeight = 40 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) - 1);
+			int FBHeight = 40 + GlobalParam.nodeHeight * Math.Max(InCount,OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount,OutCount) - 1);
 
 			FBRect = new System.Drawing.Rectangle(point.X,point.Y,FBWidth,FBHeight);
 

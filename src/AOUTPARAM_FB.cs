@@ -12,9 +12,9 @@ namespace RenleVan
 
 			InCount = 1;
 			OutCount = 1;
-			int FBWidth = 100;
+			int FBWidth = GlobalParam.FBWidth;
 			// One input and one output give a height of 40 + 8 + 0 = 48.
-			int FBHeight = 40 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) - 1);
+			int FBHeight = 40 + GlobalParam.nodeHeight * Math.Max(InCount,OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount,OutCount) - 1);
 
 			FBRect = new System.Drawing.Rectangle(point.X,point.Y,FBWidth,FBHeight);
 

@@ -14,10 +14,10 @@ namespace RenleVan
 			ObjName=drawArea.CreateObjName();
 			InCount = 16 ;
 			OutCount= 3	 ;
-			int FBWidth = 100 ;
+			int FBWidth = GlobalParam.FBWidth ;
 			// The height grows with the larger pin count as 40 + 16 per pin - 8. For 16 pins this
 			// is 40 + 128 + 120 = 288.
-			int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+			int FBHeight = 40+GlobalParam.nodeHeight* System.Math.Max(InCount,OutCount)+GlobalParam.nodeHeight*(System.Math.Max(InCount,OutCount)-1);
 			FBRect = new Rectangle (point.X,point.Y,FBWidth,FBHeight); 
 			FBType = GlobalParam.FBType.BFI;
 

@@ -15,9 +15,9 @@ namespace RenleVan
 			ObjName=drawArea.CreateObjName();
 			InCount=1;
 			OutCount=16;
-			int FBWidth=100;
+			int FBWidth=GlobalParam.FBWidth;
 			// Max(1,16) = 16 pins gives 40 + 128 + 120 = 288, the same height as the fan-in block.
-			int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+			int FBHeight = 40+GlobalParam.nodeHeight* System.Math.Max(InCount,OutCount)+GlobalParam.nodeHeight*(System.Math.Max(InCount,OutCount)-1);
 			FBRect=new Rectangle(point.X,point.Y,FBWidth,FBHeight);
 			FBType =GlobalParam.FBType.BFO; 
 

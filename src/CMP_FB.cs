@@ -15,9 +15,9 @@ namespace RenleVan
 			ObjName = drawArea.CreateObjName();
       InCount = 2 ;
       OutCount= 3	 ;
-      int FBWidth = 100 ;
+      int FBWidth = GlobalParam.FBWidth ;
       // Max(2,3) = 3 pins gives 40 + 24 + 16 = 80.
-      int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+      int FBHeight = 40+GlobalParam.nodeHeight* System.Math.Max(InCount,OutCount)+GlobalParam.nodeHeight*(System.Math.Max(InCount,OutCount)-1);
       FBRect = new Rectangle (point.X,point.Y,FBWidth,FBHeight); 
       FBType = GlobalParam.FBType.CMP;
 

@@ -12,8 +12,8 @@ namespace RenleVan
       // The block has no inputs; the height is 40 + 8 + 0 = 48.
       InCount = 0 ;
       OutCount= 1	 ;
-      int FBWidth = 100 ;
-      int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+      int FBWidth = GlobalParam.FBWidth ;
+      int FBHeight = 40+GlobalParam.nodeHeight* System.Math.Max(InCount,OutCount)+GlobalParam.nodeHeight*(System.Math.Max(InCount,OutCount)-1);
       FBRect = new Rectangle (point.X,point.Y,FBWidth,FBHeight); 
       FBType = GlobalParam.FBType.CND;
 

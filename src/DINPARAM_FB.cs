@@ -14,9 +14,9 @@ namespace RenleVan
 			ObjName = drawArea.CreateObjName();
 			InCount = 0 ;
 			OutCount= 1	 ;
-			int FBWidth = 100 ;
+			int FBWidth = GlobalParam.FBWidth ;
 			// One pin gives 40 + 8 + 0 = 48.
-			int FBHeight = 40+8* System.Math.Max(InCount,OutCount)+8*(System.Math.Max(InCount,OutCount)-1);
+			int FBHeight = 40+GlobalParam.nodeHeight* System.Math.Max(InCount,OutCount)+GlobalParam.nodeHeight*(System.Math.Max(InCount,OutCount)-1);
 			FBRect = new Rectangle (point.X,point.Y,FBWidth,FBHeight); 
 			FBType = GlobalParam.FBType.DINPARAM;
 

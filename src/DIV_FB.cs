@@ -16,10 +16,10 @@ namespace RenleVan
             InCount = 2;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // Height grows 16 px per pin row beyond the first: with max(2,1)=2 rows it is 40+16+8
             // = 64.
-            int height = 40+8*(Math.Max(InCount,OutCount))+8*(Math.Max(InCount,OutCount)-1);
+            int height = 40+GlobalParam.nodeHeight*(Math.Max(InCount,OutCount))+GlobalParam.nodeHeight*(Math.Max(InCount,OutCount)-1);
             FBRect = new Rectangle(point.X,point.Y,width,height);
 
             FBType = GlobalParam.FBType.DIV;

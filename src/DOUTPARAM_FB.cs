@@ -16,9 +16,9 @@ namespace RenleVan
             InCount = 1;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // One pin row on each side gives 40+8+0 = 48 px, the same size as the DO block.
-            int height = 40 + 8 * (Math.Max(InCount, OutCount)) + 8 * (Math.Max(InCount, OutCount) - 1);
+            int height = 40 + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount)) + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount) - 1);
             FBRect = new Rectangle(point.X, point.Y, width, height);
 
             FBType = GlobalParam.FBType.DOUTPARAM;

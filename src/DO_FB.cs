@@ -16,9 +16,9 @@ namespace RenleVan
             InCount = 1;
             OutCount = 1;
 
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // With one pin on each side this gives 40+8+0 = 48 px high.
-            int height = 40+8*(Math.Max(InCount,OutCount))+8*(Math.Max(InCount,OutCount)-1);
+            int height = 40+GlobalParam.nodeHeight*(Math.Max(InCount,OutCount))+GlobalParam.nodeHeight*(Math.Max(InCount,OutCount)-1);
             FBRect = new Rectangle(point.X,point.Y,width,height);
 
             FBType = GlobalParam.FBType.DO;

@@ -92,7 +92,7 @@ namespace RenleVan
 
 			// The divider sits below the title band and node rows, e.g. with two nodes: top + 15 +
 			// 10 + 16 + 8 - 2 = top + 47.
-			int nLine = innerRect.Top + 15 + 10 + 8 * Math.Max(InCount,OutCount) + 8 * (Math.Max(InCount,OutCount) -1) - 2;
+			int nLine = innerRect.Top + 15 + 10 + GlobalParam.nodeHeight * Math.Max(InCount,OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount,OutCount) -1) - 2;
 
 			g.DrawLine(stockPen,innerRect.Left,innerRect.Top,innerRect.Right,innerRect.Top);
 			g.DrawLine(stockPen,innerRect.Left,innerRect.Top,innerRect.Left,innerRect.Bottom);
@@ -224,11 +224,11 @@ namespace RenleVan
 				case 2:
 					// Width changes only while it stays between 51 and 179; outside that range the
 					// right edge keeps its old value.
-					if (point.X - left > 50 && point.X - left <180)
+					if (point.X - left > GlobalParam.MinFBWidth && point.X - left < GlobalParam.MaxFBWidth)
 						right = point.X;
 					break;
 				case 3:
-					if (point.X - left > 50 && point.X - left < 180)
+					if (point.X - left > GlobalParam.MinFBWidth && point.X - left < GlobalParam.MaxFBWidth)
 						right = point.X;
 					break;
 				case 4:
@@ -262,13 +262,13 @@ namespace RenleVan
 		public Point LinkInPoint(int InNo)
 		{
 			return new Point(
-				FBRect.X,FBRect.Y + 15 + 5 + 16 * InNo + 4);	
+				FBRect.X,FBRect.Y + GlobalParam.OffsetToTopBottomBorder + GlobalParam.OffsetToLeftRightBorder + 16 * InNo + 4);	
 		}
 
 		public Point LinkOutPoint(int OutNo)
 		{
 			return new Point(
-				FBRect.Right,FBRect.Y + 15 + 5 + 16 * OutNo + 4);
+				FBRect.Right,FBRect.Y + GlobalParam.OffsetToTopBottomBorder + GlobalParam.OffsetToLeftRightBorder + 16 * OutNo + 4);
 		}
 	}
 }

@@ -182,9 +182,9 @@ namespace RenleVan
             SolidBrush font_Brush = new SolidBrush(Color.FromArgb(0, 0, 0));
             g.DrawRectangle(line_Pen, this.NodeRect());//画出FB的输出节点图形
             g.FillRectangle(recBrush, this.NodeRect());
-            Point point_1 = new Point(this.GetPoint().X + 8, this.GetPoint().Y);
-            Point point_2 = new Point(this.GetPoint().X + 8, this.GetPoint().Y + 8);
-            Point point_3 = new Point(this.GetPoint().X, this.GetPoint().Y + 8);
+            Point point_1 = new Point(this.GetPoint().X + GlobalParam.nodeWidth, this.GetPoint().Y);
+            Point point_2 = new Point(this.GetPoint().X + GlobalParam.nodeWidth, this.GetPoint().Y + GlobalParam.nodeHeight);
+            Point point_3 = new Point(this.GetPoint().X, this.GetPoint().Y + GlobalParam.nodeHeight);
             // Linked is rederived from ConnectionCount on every draw, so a value set directly
             // through Linked only lasts until the next repaint.
             if (this.ConnectionCount > 0)
@@ -245,7 +245,7 @@ namespace RenleVan
                     // The value is drawn just outside the block's right edge. The width allows 8
                     // pixels per character, so "12.5" gets a 32 by 16 box that starts 6 pixels
                     // above the node.
-                    Rectangle valueRect = new Rectangle(this.FBRect.Right + 1, this.GetPoint().Y - 6, (8) * this.currentValue.Length, (8) + 8);
+                    Rectangle valueRect = new Rectangle(this.FBRect.Right + 1, this.GetPoint().Y - 6, GlobalParam.nodeHeight * this.currentValue.Length, GlobalParam.nodeHeight + GlobalParam.nodeHeight);
                     g.DrawString(this.currentValue, valueFont, valueBrush, valueRect, valueFormat);
                 }
                 catch
@@ -261,7 +261,7 @@ namespace RenleVan
         /// <returns></returns>
         public Rectangle NodeRect()
         {
-            Rectangle returnRect = new Rectangle(this.GetPoint().X, this.GetPoint().Y, 8, 8);
+            Rectangle returnRect = new Rectangle(this.GetPoint().X, this.GetPoint().Y, GlobalParam.nodeWidth, GlobalParam.nodeHeight);
             return returnRect;
         }
 
@@ -285,8 +285,8 @@ namespace RenleVan
             // at Y = 120 and node 2 at Y = 136. X is 13 pixels inside the right edge.
             Point point = new Point(0, 0);
             //画出FB块的输出节点
-            point.X = this.FBRect.Right - 8 - 5;
-            point.Y = this.FBRect.Y + 15 + 5 + 16 * (this.NodeNo - 1);
+            point.X = this.FBRect.Right - GlobalParam.nodeWidth - GlobalParam.OffsetToLeftRightBorder;
+            point.Y = this.FBRect.Y + GlobalParam.OffsetToTopBottomBorder + GlobalParam.OffsetToLeftRightBorder + 16 * (this.NodeNo - 1);
             return point;
         }
 

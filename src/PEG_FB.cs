@@ -15,10 +15,10 @@ namespace RenleVan
             this.ObjName = drawArea.CreateObjName();
             this.InCount = 2;
             this.OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // The height gives 16 pixels per node row beyond the first, plus 48 pixels. With two
             // rows that is 64.
-            int height = 40 + 8 * Math.Max(this.InCount, this.OutCount) + 8 * (Math.Max(this.InCount, this.OutCount) - 1);
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(this.InCount, this.OutCount) + GlobalParam.nodeHeight * (Math.Max(this.InCount, this.OutCount) - 1);
 
             this.FBRect = new Rectangle(point.X, point.Y, width, height);
             this.FBType = GlobalParam.FBType.PEG;

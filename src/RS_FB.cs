@@ -15,9 +15,9 @@ namespace RenleVan
             this.ObjName = drawArea.CreateObjName();
             this.InCount = 2;
             this.OutCount = 1;
-            int width = 100;
+            int width = GlobalParam.FBWidth;
             // 64 pixels high for two input rows. The formula is the same as in the other blocks.
-            int height = 40 + 8 * Math.Max(this.InCount, this.OutCount) + 8 * (Math.Max(this.InCount, this.OutCount) - 1);
+            int height = 40 + GlobalParam.nodeHeight * Math.Max(this.InCount, this.OutCount) + GlobalParam.nodeHeight * (Math.Max(this.InCount, this.OutCount) - 1);
 
             this.FBRect = new Rectangle(point.X, point.Y, width, height);
             this.FBType = GlobalParam.FBType.RS;

@@ -15,9 +15,9 @@ namespace RenleVan
 
          InCount = 2;
          OutCount = 1;
-         int width = 100;
+         int width = GlobalParam.FBWidth;
          // Height grows by 16 per extra port above the base, e.g. two ports give 40 + 16 + 8 = 64.
-         int height = 40 + 8 * Math.Max(InCount, OutCount) + 8 * (Math.Max(InCount, OutCount) - 1);
+         int height = 40 + GlobalParam.nodeHeight * Math.Max(InCount, OutCount) + GlobalParam.nodeHeight * (Math.Max(InCount, OutCount) - 1);
 
          FBRect = new Rectangle(point.X, point.Y, width, height);
 
