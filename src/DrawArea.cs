@@ -686,10 +686,10 @@ namespace RenleVan
             {
                 // Enter only repaints the editor; the text is committed later by
                 // RemoveRichTextBoxFromDrawArea.
-                case (char)13: //Enter Key
+                case (char)Keys.Enter: //Enter Key
                     this.m_RichTxtBox.Refresh();
                     break;
-                case (char)27: //ESC Key
+                case (char)Keys.Escape: //ESC Key
                     RemoveRichTextBoxFromDrawArea();
                     break;
             }
