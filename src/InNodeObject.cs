@@ -116,7 +116,7 @@ namespace RenleVan
             Pen normalLine = new Pen(Color.White, 1);
             SolidBrush background = new SolidBrush(Color.FromArgb(208, 208, 208));
             Font nodeNoFont = new Font("Bold", 6);
-            SolidBrush drawingFont = new SolidBrush(Color.FromArgb(0, 0, 0));
+            SolidBrush fontBrush = new SolidBrush(Color.FromArgb(0, 0, 0));
 
             g.DrawRectangle(normalLine, NodeRect());
             g.FillRectangle(background, NodeRect());
@@ -153,7 +153,7 @@ namespace RenleVan
 
             g.DrawString(NodeName,
                 nodeNoFont,
-                drawingFont,
+                fontBrush,
                 FontRect(nodeNoFont.Height, GlobalParam.nodeWidth));
             
             //if run mode is debug run mode is online .output the currentvalue.
@@ -163,7 +163,7 @@ namespace RenleVan
 
             background.Dispose();
             normalLine.Dispose();
-            drawingFont.Dispose();
+            fontBrush.Dispose();
             nodeNoFont.Dispose();
         }
 
@@ -211,11 +211,11 @@ namespace RenleVan
             Point triangleSideOne = new Point(LinkPoint().X - GlobalParam.nodeWidth / 2, LinkPoint().Y - GlobalParam.nodeWidth / 4);
             Point triangleSideTwo = new Point(LinkPoint().X - GlobalParam.nodeWidth / 2, LinkPoint().Y + GlobalParam.nodeWidth / 4);
 
-            Pen grayLine = new Pen(Color.Black, 1);
-            g.DrawLine(grayLine, triangleSideOne, triangleSideTwo);
-            g.DrawLine(grayLine, triangleSideOne, new Point(LinkPoint().X - 1, LinkPoint().Y));
-            g.DrawLine(grayLine, triangleSideTwo, new Point(LinkPoint().X - 1, LinkPoint().Y));
-            grayLine.Dispose();
+            Pen blackLine = new Pen(Color.Black, 1);
+            g.DrawLine(blackLine, triangleSideOne, triangleSideTwo);
+            g.DrawLine(blackLine, triangleSideOne, new Point(LinkPoint().X - 1, LinkPoint().Y));
+            g.DrawLine(blackLine, triangleSideTwo, new Point(LinkPoint().X - 1, LinkPoint().Y));
+            blackLine.Dispose();
         }
 
         public Rectangle NodeRect()

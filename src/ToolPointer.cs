@@ -155,8 +155,8 @@ namespace RenleVan
          if (e.Button == MouseButtons.None)
          {
             Cursor newCursor = null;
-            int selectionCount = drawArea.ObjList.Count();
-            for (int i = selectionCount-1; i >=0; i--)
+            int count = drawArea.ObjList.Count();
+            for (int i = count-1; i >=0; i--)
             {
                int handle = drawArea.ObjList[i].HitTest(tempPoint);
                if (handle > 0)
@@ -166,7 +166,7 @@ namespace RenleVan
                }
             }
 
-            for (int i = selectionCount - 1; i >= 0; i--)
+            for (int i = count - 1; i >= 0; i--)
             {
                DrawObject dobj = drawArea.ObjList[i];
                if (dobj.ObjectType == GlobalParam.ObjectType.Connection)
